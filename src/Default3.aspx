@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Default3.aspx.cs" Inherits="Default3" %>
