@@ -16,6 +16,7 @@ check '127.0.0.1 地理位置：本机地址' "$(ask localhost)"
 check '239.255.255.255 地理位置：IANA组播地址' "$(ask 239.255.255.255)"
 check '240.0.0.0 地理位置：IANA保留地址' "$(ask 240.0.0.0)"
 check '"Label1">查询结果' "$(ask '')"
+check '"Label1">查询结果' "$(ask a.invalid)"
 kill $m $n
 echo "$p passed, $f failed"
 [ $f = 0 ]

@@ -38,7 +38,7 @@ public partial class _Default : System.Web.UI.Page {
             rValue = objIPHost.AddressList.GetValue(0).ToString();
         }
         catch (Exception ex) {
-            throw ex;
+            return "";
         }
 
         return rValue;
