@@ -16,13 +16,13 @@ public partial class _Default : System.Web.UI.Page {
 
     protected void Button1_Click(object sender, EventArgs e) {
 
-        string strip;
+        string sDBFile;
         string domain = ip.Text;
         string area;
         string ip1;
         ip1 = GetIPByDomain(domain);
-        strip = Server.MapPath("QQWry.Dat");
-        area = IPLocation.IPLocate(strip,ip1);
+        sDBFile = Server.MapPath("QQWry.Dat");
+        area = IPLocation.IPLocate(sDBFile,ip1);
         Label1.Text =  "查询结果→" +"IP地址："+ ip1+" 地理位置："+ area;
 
     }
